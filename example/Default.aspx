@@ -29,8 +29,9 @@
         }
         if (result.IsSuccess)
         {
-            Application[SavedTaskConfig] = Task.TaskConfig;
-            Output.Text = "Saved:\n" + Server.HtmlEncode((string)Application[SavedTaskConfig]);
+            string config = Task.TaskConfig;
+            Application[SavedTaskConfig] = config;
+            Output.Text = "Saved:\n" + Server.HtmlEncode(config);
         }
         else
         {

@@ -49,9 +49,9 @@ public sealed class TaskPage
 
     public string Output { get; private set; } = "";
 
-    public static TaskPage Open(HttpClient? client = null)
+    public static TaskPage Open()
     {
-        var page = new TaskPage(client ?? new HttpClient());
+        var page = new TaskPage(new HttpClient());
         page.Read(page.m_Client.GetStringAsync(HostSite.Address).Result);
         return page;
     }
