@@ -67,14 +67,16 @@ public class WinterAverageRunTaskTests : IClassFixture<HostSite>
     }
 
     [Fact]
-    public void BlankBoxesAreSkippedWithoutAnError()
+    public void ClearedBoxesClearTheirCodesWithoutAnError()
     {
         TaskPage.Open().Save(Known);
 
         var condition = SavedCondition(TaskPage.Open().Save(Known.Select(k => (k.Box, "")).ToArray()));
 
-        Assert.Equal("02", (string?)condition.Element("BillingCycle"));
-        Assert.Equal("WATER", (string?)condition.Element("AccountClass"));
+        foreach (var name in new[] { "BillingCycle", "Group", "SubGroup", "AccountArea", "AccountClass" })
+        {
+            Assert.Equal("", (string?)condition.Element(name));
+        }
     }
 
     [Fact]

@@ -336,10 +336,10 @@ namespace Welririx.Billing
                 if (retval.IsSuccess && l_sControlValue != NullDefault.StringDefault)
                 {
                     retval += ValidateBillingCycle(l_sControlValue);
-                    if (retval.IsSuccess)
-                    {
-                        m_WinterAverageRunConfig.BillingCycle = l_sControlValue;
-                    }
+                }
+                if (retval.IsSuccess)
+                {
+                    m_WinterAverageRunConfig.BillingCycle = l_sControlValue;
                 }
 
                 //---- END: Store the billing cycle code.
@@ -350,10 +350,10 @@ namespace Welririx.Billing
                     if (retval.IsSuccess && l_sControlValue != NullDefault.StringDefault)
                     {
                         retval += ValidateAccountGroup(l_sControlValue);
-                        if (retval.IsSuccess)
-                        {
-                            m_WinterAverageRunConfig.Group = l_sControlValue;
-                        }
+                    }
+                    if (retval.IsSuccess)
+                    {
+                        m_WinterAverageRunConfig.Group = l_sControlValue;
                     }
                 }
                 //----END: Store the account group code.
@@ -365,10 +365,10 @@ namespace Welririx.Billing
                     if (retval.IsSuccess && l_sControlValue != NullDefault.StringDefault)
                     {
                         retval += ValidateAccountSubgroup(l_sControlValue);
-                        if (retval.IsSuccess)
-                        {
-                            m_WinterAverageRunConfig.SubGroup = l_sControlValue;
-                        }
+                    }
+                    if (retval.IsSuccess)
+                    {
+                        m_WinterAverageRunConfig.SubGroup = l_sControlValue;
                     }
                 }
                 //----END: Store the account subgroup code.
@@ -380,10 +380,10 @@ namespace Welririx.Billing
                     if (retval.IsSuccess && l_sControlValue != NullDefault.StringDefault)
                     {
                         retval += ValidateAccountArea(l_sControlValue);
-                        if (retval.IsSuccess)
-                        {
-                            m_WinterAverageRunConfig.AccountArea = l_sControlValue;
-                        }
+                    }
+                    if (retval.IsSuccess)
+                    {
+                        m_WinterAverageRunConfig.AccountArea = l_sControlValue;
                     }
                 }
                 //----END: Store the account area code.
@@ -394,10 +394,10 @@ namespace Welririx.Billing
                     if (retval.IsSuccess && l_sControlValue != NullDefault.StringDefault)
                     {
                         retval += ValidateAccountClass(l_sControlValue);
-                        if (retval.IsSuccess)
-                        {
-                            m_WinterAverageRunConfig.AccountClass = l_sControlValue;
-                        }
+                    }
+                    if (retval.IsSuccess)
+                    {
+                        m_WinterAverageRunConfig.AccountClass = l_sControlValue;
                     }
                 }
                 //----END: Store the account class code.  
