@@ -62,7 +62,7 @@ namespace Welririx.Billing
         /// Represents the StateValue used to save and retrieve the
         /// winter average run task condition.
         /// </summary>
-        private const string m_SVWINTERAVERAGERUNTASKKCONDITION = "WinterAverageRunTaskCondition";
+        private const string m_SVWINTERAVERAGERUNTASKCONDITION = "WinterAverageRunTaskCondition";
 
         /// <summary>
         /// Name of EditBox that contains billing Cycle code.
@@ -120,7 +120,7 @@ namespace Welririx.Billing
                 Result retval = Result.Success;
 
                 //set the condition
-                retval = GetWinterAverateRunStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, out m_WinterAverageRunConfig);
+                retval = GetWinterAverageRunStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, out m_WinterAverageRunConfig);
 
                 if (retval.IsSuccess)
                 {
@@ -145,7 +145,7 @@ namespace Welririx.Billing
                 }
 
                 //Set the state values with values obtained.
-                this.SaveStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, m_WinterAverageRunConfig);
+                this.SaveStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, m_WinterAverageRunConfig);
             }
         }
 
@@ -163,7 +163,7 @@ namespace Welririx.Billing
 
             retval = GetControlValues();
 
-            retval += GetWinterAverateRunStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, out m_WinterAverageRunConfig);
+            retval += GetWinterAverageRunStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, out m_WinterAverageRunConfig);
 
             if (retval.IsSuccess)
             {
@@ -192,7 +192,7 @@ namespace Welririx.Billing
         protected override void CleanUpStateSettings()
         {
             base.CleanUpStateSettings();
-            this.ClearStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION);
+            this.ClearStateValue(m_SVWINTERAVERAGERUNTASKCONDITION);
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace Welririx.Billing
                 m_WinterAverageRunConfig.NumberOfExceptionAccounts = 0;
                 m_WinterAverageRunConfig.NumberOfProcessedAccounts = 0;
                 m_WinterAverageRunConfig.IsProcessing = false;
-                this.SaveStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, m_WinterAverageRunConfig);
+                this.SaveStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, m_WinterAverageRunConfig);
             }
             else
             {
@@ -295,7 +295,7 @@ namespace Welririx.Billing
         /// This method returns the data from State Value
         /// </summary>
         /// <returns>Result of the operation.</returns>
-        private Result GetWinterAverateRunStateValue(string p_sValueType, out WinterAverageRunTaskCondition p_objStateValue)
+        private Result GetWinterAverageRunStateValue(string p_sValueType, out WinterAverageRunTaskCondition p_objStateValue)
         {
             Result retval = Result.Success;
             WinterAverageRunTaskCondition l_objStateValue = null;
@@ -310,7 +310,7 @@ namespace Welririx.Billing
                 // Attempt to locate the value could be unsuccessful, add the
                 // result to the overall result at a lower severity.
                 retval += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error,
-                                          "StateValue NOT FOUND in GetWinterAverateRunStateValue.");
+                                          "StateValue NOT FOUND in GetWinterAverageRunStateValue.");
             }
             p_objStateValue = l_objStateValue;
             return retval;
@@ -325,7 +325,7 @@ namespace Welririx.Billing
         private Result GetControlValues()
         {
             Result retval = Result.Success;
-            retval = GetWinterAverateRunStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, out m_WinterAverageRunConfig);
+            retval = GetWinterAverageRunStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, out m_WinterAverageRunConfig);
             String l_sControlValue = NullDefault.StringDefault;
 
             if (retval.IsSuccess && m_WinterAverageRunConfig != null)
@@ -404,7 +404,7 @@ namespace Welririx.Billing
             }
             if (retval.IsSuccess)
             {
-                this.SaveStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, m_WinterAverageRunConfig);
+                this.SaveStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, m_WinterAverageRunConfig);
             }
             return retval;
         }
@@ -569,11 +569,11 @@ namespace Welririx.Billing
             // Check to see if the account area is not blank.
             if (p_sAccountArea.Trim() != NullDefault.StringDefault)
             {
-                IArea accountarea = this.NewComponent(m_ACCOUNTAREAMoniker, base.CurrentUser) as IArea;
-                if (accountarea != null)
+                IArea accountArea = this.NewComponent(m_ACCOUNTAREAMoniker, base.CurrentUser) as IArea;
+                if (accountArea != null)
                 {
-                    ((IComponentCode)accountarea).Code = p_sAccountArea;
-                    retval = ((IComponent)accountarea).LoadByKey();
+                    ((IComponentCode)accountArea).Code = p_sAccountArea;
+                    retval = ((IComponent)accountArea).LoadByKey();
                     // Check to see if the particular record was not found.
                     if (retval.IsSuccess)
                     {
@@ -614,11 +614,11 @@ namespace Welririx.Billing
             {
                 // Attempt to create a component that will be initialized with a
                 // particular account Class.
-                IClass accoutclass = (this.NewComponent(m_ACCOUNTCLASSMoniker, base.CurrentUser) as IClass);
-                if (accoutclass != null)
+                IClass accountClass = (this.NewComponent(m_ACCOUNTCLASSMoniker, base.CurrentUser) as IClass);
+                if (accountClass != null)
                 {
-                    ((IComponentCode)accoutclass).Code = p_sAccountClass;
-                    retval = ((IComponent)accoutclass).LoadByKey();
+                    ((IComponentCode)accountClass).Code = p_sAccountClass;
+                    retval = ((IComponent)accountClass).LoadByKey();
                     // Check to see if the particular record was not found.
                     if (retval.IsSuccess)
                     {
@@ -653,7 +653,7 @@ namespace Welririx.Billing
         private Result SetControlValues()
         {
             Result retval = Result.Success;
-            retval = GetWinterAverateRunStateValue(m_SVWINTERAVERAGERUNTASKKCONDITION, out m_WinterAverageRunConfig);
+            retval = GetWinterAverageRunStateValue(m_SVWINTERAVERAGERUNTASKCONDITION, out m_WinterAverageRunConfig);
 
             if (retval.IsSuccess && m_WinterAverageRunConfig != null)
             {
