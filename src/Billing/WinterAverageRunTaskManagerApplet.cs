@@ -525,7 +525,7 @@ namespace Welririx.Billing
             }
             else
             {
-                retval += new Result((object)this, AppletResultCodes.NULLComponent, ResultSeverity.Error,
+                retval += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error,
                                        "Null component AccountGroup in ValidateAccountGroup().");
             }
             return retval;
@@ -551,7 +551,7 @@ namespace Welririx.Billing
             }
             else
             {
-                retval += new Result((object)this, AppletResultCodes.NULLComponent, ResultSeverity.Error,
+                retval += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error,
                                           "Null component SubGroup in ValidateSubGroup().");
             }
             return retval;
@@ -614,7 +614,7 @@ namespace Welririx.Billing
             {
                 // Attempt to create a component that will be initialized with a
                 // particular account Class.
-                IClass accountClass = (this.NewComponent(m_ACCOUNTCLASSMoniker, base.CurrentUser) as IClass);
+                IClass accountClass = this.NewComponent(m_ACCOUNTCLASSMoniker, base.CurrentUser) as IClass;
                 if (accountClass != null)
                 {
                     ((IComponentCode)accountClass).Code = p_sAccountClass;
@@ -723,7 +723,7 @@ namespace Welririx.Billing
         {
             public const long NULLComponent = 0;
             public const long NOTFOUNDControl = 1;
-            public static long FAILLoad = 3;
+            public const long FAILLoad = 3;
         }
         #endregion
     }
